@@ -3,11 +3,73 @@ namespace Monitoring
     using Microsoft.Rest;
     using Models;
     using System;
+    using System.Collections.Generic;
     using System.IO;
     using System.Net.Http;
     using System.Net.Http.Headers;
     using System.Threading;
     using System.Threading.Tasks;
+
+    /// <summary>
+    /// The monitoring service's operations.
+    /// </summary>
+    public partial interface IMonitoring : System.IDisposable
+    {
+        /// <summary>
+        /// Creates a new session if not already present.
+        /// </summary>
+        Task<HttpOperationResponse<string>> CreateThreadWithHttpMessagesAsync(string thread, Dictionary<string, List<string>> customHeaders = null, CancellationToken cancellationToken = default(CancellationToken));
+
+        /// <summary>
+        /// Creates a new message thread.
+        /// </summary>
+        Task<HttpOperationResponse<string>> CreateMessageThreadWithHttpMessagesAsync(MessageThread thread, Dictionary<string, List<string>> customHeaders = null, CancellationToken cancellationToken = default(CancellationToken));
+
+        /// <summary>
+        /// Publishes a message for the given session.
+        /// </summary>
+        Task<HttpOperationResponse<Stream>> PublishMessageWithHttpMessagesAsync(string thread, string messages, Dictionary<string, List<string>> customHeaders = null, CancellationToken cancellationToken = default(CancellationToken));
+
+        /// <summary>
+        /// Publishes a global message that is not bound to a session
+        /// </summary>
+        Task<HttpOperationResponse<Stream>> PublishMessagesWithHttpMessagesAsync(MessageSet messageSet, Dictionary<string, List<string>> customHeaders = null, CancellationToken cancellationToken = default(CancellationToken));
+
+        /// <summary>
+        /// Publishes a global message that is not bound to a session
+        /// </summary>
+        Task<HttpOperationResponse<Stream>> PublishGlobalMessagesWithHttpMessagesAsync(string thread, string messages, Dictionary<string, List<string>> customHeaders = null, CancellationToken cancellationToken = default(CancellationToken));
+
+        /// <summary>
+        /// Gets information about message thread.
+        /// </summary>
+        Task<HttpOperationResponse<Stream>> GetMessageThreadWithHttpMessagesAsync(string thread, Dictionary<string, List<string>> customHeaders = null, CancellationToken cancellationToken = default(CancellationToken));
+
+        /// <summary>
+        /// Gets Message thread information associated with a session
+        /// </summary>
+        Task<HttpOperationResponse<Stream>> GetMessageThreadsWithHttpMessagesAsync(string session, Dictionary<string, List<string>> customHeaders = null, CancellationToken cancellationToken = default(CancellationToken));
+
+        /// <summary>
+        /// Gets messages from the given thread.
+        /// </summary>
+        Task<HttpOperationResponse<Stream>> GetAllMessagesWithHttpMessagesAsync(string thread, Dictionary<string, List<string>> customHeaders = null, CancellationToken cancellationToken = default(CancellationToken));
+
+        /// <summary>
+        /// Gets messages from the given thread.
+        /// </summary>
+        Task<HttpOperationResponse<Stream>> GetAllMessagesAsTextWithHttpMessagesAsync(string thread, Dictionary<string, List<string>> customHeaders = null, CancellationToken cancellationToken = default(CancellationToken));
+
+        /// <summary>
+        /// Gets messages from the given thread.
+        /// </summary>
+        Task<HttpOperationResponse<Stream>> GetLastMessagesWithHttpMessagesAsync(string thread, int count, Dictionary<string, List<string>> customHeaders = null, CancellationToken cancellationToken = default(CancellationToken));
+
+        /// <summary>
+        /// Gets messages from the given thread.
+        /// </summary>
+        Task<HttpOperationResponse<Stream>> GetNextMessagesWithHttpMessagesAsync(string thread, int count, long pos, Dictionary<string, List<string>> customHeaders = null, CancellationToken cancellationToken = default(CancellationToken));
+    }
 
     /// <summary>
     /// Extension methods for Monitoring.
