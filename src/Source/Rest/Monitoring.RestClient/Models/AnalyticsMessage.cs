@@ -16,7 +16,7 @@ namespace Monitoring.Models
         /// <summary>
         /// Initializes a new instance of the AnalyticsMessage class.
         /// </summary>
-        /// <param name="name">Name of the analytics (must be of formatÂ :
+        /// <param name="name">Name of the analytics (must be of format :
         /// PluginOwner.PluginName.AnalyticsName)</param>
         /// <param name="value">Value of the analytics</param>
         public AnalyticsMessage(string name = null, string value = null)
@@ -26,7 +26,7 @@ namespace Monitoring.Models
         }
 
         /// <summary>
-        /// Name of the analytics (must be of formatÂ :
+        /// Name of the analytics (must be of format :
         /// PluginOwner.PluginName.AnalyticsName)
         /// </summary>
         [Newtonsoft.Json.JsonProperty(PropertyName = "name")]
