@@ -194,7 +194,7 @@ namespace Monitoring
         private async Task<HttpOperationResponse<T>> SendAsync<T>(HttpMethod method, string _requestContent, Dictionary<string, List<string>> customHeaders, CancellationToken cancellationToken, string path, params object[] pathParameters)
         {
             var _baseUrl = BaseUri.AbsoluteUri;
-            var _path = string.Format(path, pathParameters.Select(p => (object)System.Uri.EscapeDataString(Convert.ToString(p, CultureInfo.InvariantCulture))).ToArray());
+            var _path = string.Format(path, pathParameters.Select(p => System.Uri.EscapeDataString(Convert.ToString(p, CultureInfo.InvariantCulture))).ToArray());
             var _httpRequest = new HttpRequestMessage(method, new System.Uri(new System.Uri(_baseUrl + (_baseUrl.EndsWith("/") ? "" : "/")), _path));
             if (customHeaders != null)
             {
